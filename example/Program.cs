@@ -1,6 +1,7 @@
 // The host's part: builds the game's two scenes as the engine would load them from its scene files,
 // runs frames and passes on typed commands (wait, click, hold, hit, show; see README.md).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -13,6 +14,7 @@ public static class Program
     static readonly string[] Colours = { "Green", "Yellow", "Red", "Blue" };
     static GameObject[] balls;
     static bool login;
+    static readonly HashSet<(GameObject ball, GameObject target)> reached = new HashSet<(GameObject, GameObject)>();
 
     public static void Main(string[] args)
     {
@@ -155,15 +157,17 @@ public static class Program
         Engine.Frame();
     }
 
+    /// <summary>The oldest ball in play that has not yet reached the object: a ball enters each object once.</summary>
     static void Hit(string name)
     {
         var target = Active().FirstOrDefault(o => o.name == name);
-        var ball = Active().FirstOrDefault(o => Colours.Contains(o.tag));
+        var ball = Active().FirstOrDefault(o => Colours.Contains(o.tag) && !reached.Contains((o, target)));
         if (target == null || ball == null)
         {
             Console.WriteLine(target == null ? $"no {name} here" : "no ball in play");
             return;
         }
+        reached.Add((ball, target));
         target.SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>() ?? ball.AddComponent<Collider2D>());
         target.SendMessage("OnCollisionEnter2D", new Collision2D(ball));
         Engine.Frame();

@@ -46,7 +46,7 @@ namespace UnityEngine
         public static void Frame()
         {
             clock += FrameSeconds * Time.timeScale;
-            foreach (var c in Behaviours()) if (c.gameObject.activeSelf && started.Add(c)) Call(c, "Start", null);
+            StartNew();
             foreach (var c in Behaviours()) if (c.gameObject.activeSelf) Call(c, "Update", null);
             foreach (var co in coroutines.ToList())
             {
@@ -72,7 +72,15 @@ namespace UnityEngine
             coroutines.Clear();
             started.Clear();
             sceneIndex = index;
-            if (index >= 0) SceneBuilder(index);
+            if (index < 0) return;
+            SceneBuilder(index);
+            StartNew();
+        }
+
+        /// <summary>Start, once, for each script of an active object; a new scene gets it as it loads.</summary>
+        static void StartNew()
+        {
+            foreach (var c in Behaviours()) if (c.gameObject.activeSelf && started.Add(c)) Call(c, "Start", null);
         }
 
         static List<MonoBehaviour> Behaviours() =>

@@ -17,11 +17,11 @@ public abstract class SceneTest : IDisposable
 
     public void Dispose() => File.Delete(prefs);
 
-    /// <summary>Starts with sign-in, seeds the balls (green, yellow, red, yellow, ...) and runs scene 1's first frame.</summary>
+    /// <summary>Starts with sign-in, seeds the balls (green, yellow, red, blue, green, red, ...) and runs scene 1's first frame.</summary>
     protected static void StartGame()
     {
         Program.Start(true);
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(154);
         Engine.Frame();
     }
 
