@@ -196,8 +196,9 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
 
-        public override string ToString() =>
-            string.Format(CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z);
+        public override string ToString() => $"({Round(x)}, {Round(y)}, {Round(z)})";
+
+        static string Round(float f) => (Math.Round(f, 2) + 0.0).ToString(CultureInfo.InvariantCulture);
     }
 
     public struct Quaternion
