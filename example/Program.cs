@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 
 public static class Program
 {
-    static readonly string[] Colours = { "Green", "Yellow", "Red", "Blue" };
+    public static readonly string[] Colours = { "Green", "Yellow", "Red", "Blue" };
     static GameObject[] balls;
     static bool login;
     static readonly HashSet<(GameObject ball, GameObject target)> reached = new HashSet<(GameObject, GameObject)>();

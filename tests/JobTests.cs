@@ -144,7 +144,7 @@ public class JobTests : SceneTest
         StartGame();
         Run("click Shop.BuySmallPack", "click Restart.RestartGame", "wait 5", "click Score.AutoPlay");
         Assert.Equal("5", Text("AutoPlayPointsText"));
-        var colours = new[] { "Green", "Yellow", "Red", "Blue" };
+        var colours = Program.Colours;
         for (int hit = 1; hit <= 5; hit++)
         {
             string colour = Balls()[hit - 1].tag;

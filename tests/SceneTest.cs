@@ -50,7 +50,7 @@ public abstract class SceneTest : IDisposable
     protected static Score Score => Obj("Game").GetComponent<Score>();
 
     protected static GameObject[] Balls() =>
-        Program.Active().Where(o => new[] { "Green", "Yellow", "Red", "Blue" }.Contains(o.tag)).ToArray();
+        Program.Active().Where(o => Program.Colours.Contains(o.tag)).ToArray();
 
     /// <summary>Runs frames until a ball is in play; the oldest one's colour.</summary>
     protected static string NextBall()
