@@ -40,30 +40,26 @@ public class Spawn : MonoBehaviour {
             switch (whatToSpawn)
             {
                 case 1:
-                    var createPrefab1 = prefab1;
                     // Integer x from 0 to 3 gives four columns. The spawner itself moves to each
                     // spawn point.
-                    var transformplayer1 = new Vector3(Random.Range(0, 4), Height, 0);
-                    transform.position = transformplayer1;
-                    Instantiate(createPrefab1, transformplayer1, Quaternion.identity);
+                    var spawnPosition1 = new Vector3(Random.Range(0, 4), Height, 0);
+                    transform.position = spawnPosition1;
+                    Instantiate(prefab1, spawnPosition1, Quaternion.identity);
                     break;
                 case 2:
-                    var createPrefab2 = prefab2;
-                    var transformplayer2 = new Vector3(Random.Range(0, 4), Height, 0);
-                    transform.position = transformplayer2;
-                    Instantiate(createPrefab2, transformplayer2, Quaternion.identity);
+                    var spawnPosition2 = new Vector3(Random.Range(0, 4), Height, 0);
+                    transform.position = spawnPosition2;
+                    Instantiate(prefab2, spawnPosition2, Quaternion.identity);
                     break;
                 case 3:
-                    var createPrefab3 = prefab3;
-                    var transformplayer3 = new Vector3(Random.Range(0, 4), Height, 0);
-                    transform.position = transformplayer3;
-                    Instantiate(createPrefab3, transformplayer3, Quaternion.identity);
+                    var spawnPosition3 = new Vector3(Random.Range(0, 4), Height, 0);
+                    transform.position = spawnPosition3;
+                    Instantiate(prefab3, spawnPosition3, Quaternion.identity);
                     break;
                 case 4:
-                    var createPrefab4 = prefab4;
-                    var transformplayer4 = new Vector3(Random.Range(0, 4), Height, 0);
-                    transform.position = transformplayer4;
-                    Instantiate(createPrefab4, transformplayer4, Quaternion.identity);
+                    var spawnPosition4 = new Vector3(Random.Range(0, 4), Height, 0);
+                    transform.position = spawnPosition4;
+                    Instantiate(prefab4, spawnPosition4, Quaternion.identity);
                     break;
             }
 
