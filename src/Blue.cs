@@ -12,11 +12,11 @@ public class Blue : MonoBehaviour
     /// Tags are mutually exclusive, so at most one branch runs. Balls with any other tag are left
     /// alone.
     /// </summary>
-    void OnCollisionEnter2D(Collision2D Blue)
+    void OnCollisionEnter2D(Collision2D collision)
     {
         // A matching ball scores and advances the level. Any other of the four colours resets the
         // bonus and costs health.
-        if (Blue.gameObject.tag == "Blue")
+        if (collision.gameObject.tag == "Blue")
         {
             score.CountScore();
             score.IncreaseScore();
@@ -26,34 +26,34 @@ public class Blue : MonoBehaviour
             MatchColor.Play();
             // Destroy takes effect after this frame, so the later tag checks still read the same
             // object.
-            Destroy(Blue.gameObject);
+            Destroy(collision.gameObject);
 
         }
-        if (Blue.gameObject.tag == "Green")
+        if (collision.gameObject.tag == "Green")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Blue.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (Blue.gameObject.tag == "Red")
+        if (collision.gameObject.tag == "Red")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Blue.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (Blue.gameObject.tag == "Yellow")
+        if (collision.gameObject.tag == "Yellow")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Blue.gameObject);
+            Destroy(collision.gameObject);
         }
     }
 }

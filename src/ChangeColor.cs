@@ -29,10 +29,10 @@ public class ChangeColor : MonoBehaviour
     /// OnTriggerEnter2D needs one of the two colliders set as a trigger and a Rigidbody2D on at
     /// least one side.
     /// </summary>
-    void OnTriggerEnter2D(Collider2D SwitchColor)
+    void OnTriggerEnter2D(Collider2D other)
     {
 
-        if (SwitchColor.gameObject.tag == "Green")
+        if (other.gameObject.tag == "Green")
         {
             // Each branch sets all eight objects, so exactly one square and button pair stays
             // active, whatever was active before.
@@ -48,7 +48,7 @@ public class ChangeColor : MonoBehaviour
             AutoPlaySound.Play();
         }
 
-        if (SwitchColor.gameObject.tag == "Yellow")
+        if (other.gameObject.tag == "Yellow")
         {
             GreenSquare.SetActive(false);
             GreenButton.SetActive(false);
@@ -62,7 +62,7 @@ public class ChangeColor : MonoBehaviour
             AutoPlaySound.Play();
         }
 
-        if (SwitchColor.gameObject.tag == "Red")
+        if (other.gameObject.tag == "Red")
         {
             GreenSquare.SetActive(false);
             GreenButton.SetActive(false);
@@ -77,7 +77,7 @@ public class ChangeColor : MonoBehaviour
 
         }
 
-        if (SwitchColor.gameObject.tag == "Blue")
+        if (other.gameObject.tag == "Blue")
         {
             GreenSquare.SetActive(false);
             GreenButton.SetActive(false);

@@ -11,10 +11,10 @@ public class Green : MonoBehaviour
 
     public AudioSource MatchColor;
     public AudioSource WrongColor;
-    void OnCollisionEnter2D(Collision2D Green)
+    void OnCollisionEnter2D(Collision2D collision)
     {
         // A green ball scores. Yellow, red or blue reset the bonus and cost health.
-        if (Green.gameObject.tag == "Green")
+        if (collision.gameObject.tag == "Green")
         {
             score.CountScore();
             score.IncreaseScore();
@@ -24,35 +24,35 @@ public class Green : MonoBehaviour
             MatchColor.Play();
             // Destroy is deferred to the end of the frame, so the following tag checks still see
             // this ball.
-            Destroy(Green.gameObject);
+            Destroy(collision.gameObject);
 
         }
 
-        if (Green.gameObject.tag == "Yellow")
+        if (collision.gameObject.tag == "Yellow")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Green.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (Green.gameObject.tag == "Red")
+        if (collision.gameObject.tag == "Red")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Green.gameObject);
+            Destroy(collision.gameObject);
         }
 
-        if (Green.gameObject.tag == "Blue")
+        if (collision.gameObject.tag == "Blue")
         {
 
             score.ResetBonus();
             score.DecreaseHealth();
             WrongColor.Play();
-            Destroy(Green.gameObject);
+            Destroy(collision.gameObject);
         }
     }
 }

@@ -15,12 +15,12 @@ public class LazerBeam : MonoBehaviour
     public GameObject BlueParticle;
     public AudioSource MatchColor;
 
-    void OnCollisionEnter2D(Collision2D LazerBeamObject)
+    void OnCollisionEnter2D(Collision2D collision)
     {
 
         // Unlike a paddle match, this skips CountScore. It calls LazerBoosterActivate once for
         // every ball hit.
-        if (LazerBeamObject.gameObject.tag == "Green")
+        if (collision.gameObject.tag == "Green")
         {
             score.LazerBoosterActivate();
             score.IncreaseScore();
@@ -28,40 +28,40 @@ public class LazerBeam : MonoBehaviour
             score.TotalBallsCount();
             // The ball is destroyed after this frame, so the particle and sound below still play
             // for this hit.
-            Destroy(LazerBeamObject.gameObject);
+            Destroy(collision.gameObject);
             GreenParticle.SetActive(true);
             MatchColor.Play();
         }
 
-        if (LazerBeamObject.gameObject.tag == "Yellow")
+        if (collision.gameObject.tag == "Yellow")
         {
             score.LazerBoosterActivate();
             score.IncreaseScore();
             score.IncreaseLevel();
             score.TotalBallsCount();
-            Destroy(LazerBeamObject.gameObject);
+            Destroy(collision.gameObject);
             YellowParticle.SetActive(true);
             MatchColor.Play();
         }
 
-        if (LazerBeamObject.gameObject.tag == "Red")
+        if (collision.gameObject.tag == "Red")
         {
             score.LazerBoosterActivate();
             score.IncreaseScore();
             score.IncreaseLevel();
             score.TotalBallsCount();
-            Destroy(LazerBeamObject.gameObject);
+            Destroy(collision.gameObject);
             RedParticle.SetActive(true);
             MatchColor.Play();
         }
 
-        if (LazerBeamObject.gameObject.tag == "Blue")
+        if (collision.gameObject.tag == "Blue")
         {
             score.LazerBoosterActivate();
             score.IncreaseScore();
             score.IncreaseLevel();
             score.TotalBallsCount();
-            Destroy(LazerBeamObject.gameObject);
+            Destroy(collision.gameObject);
             BlueParticle.SetActive(true);
             MatchColor.Play();
         }
