@@ -95,11 +95,12 @@ public class JobTests : SceneTest
     public void ColourButtonsTurnThePaddleRound()
     {
         StartGame();
-        var colours = new[] { "Green", "Yellow", "Red", "Blue", "Green" };
+        var colours = Program.Colours;
         for (int i = 0; i < 4; i++)
         {
+            string next = colours[(i + 1) % 4];
             Run($"click {colours[i]}Button.SwitchButtonOnClick");
-            Assert.True(Shown(colours[i + 1] + "Square") && Shown(colours[i + 1] + "Button"));
+            Assert.True(Shown(next + "Square") && Shown(next + "Button"));
             Assert.False(Shown(colours[i] + "Square") || Shown(colours[i] + "Button"));
         }
     }
